@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TimeKeeping.AndroidApp.Utils
+{
+    internal class LanguageAndTranslations
+    {
+        public string language { get; set; }
+        public List<TranslationModel> translationModel { get; set; }
+    }
+}
