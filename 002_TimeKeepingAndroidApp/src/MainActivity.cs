@@ -37,9 +37,9 @@ namespace TimeKeeping.AndroidApp
 
         public static byte[] logoBytes;
 
-        private string base64Key = "BASE64_AES_KEY_PLACEHOLDER";
+        private string base64Key = "Od5/j/sLzruBKO3YZHo3Vzqq0Ac3T2svkpXTiGawIQw=";
 
-        private string base64IV = "BASE64_AES_IV_PLACEHOLDER";
+        private string base64IV = "9MGQjEEcjmWZIUhtUBfb+Q==";
 
         public File configurationFile;
         public string companyId;
