@@ -220,6 +220,7 @@ namespace TimeKeeping.AndroidApp
             mainActivity.maximumGoodMorningHour = maximumGoodMorningHour;
             mainActivity.minLengthOfUserAuthorizationCode = minLengthOfUserAuthorizationCode;
             mainActivity.enableProposals = enableProposals;
+            mainActivity.deviceLanguage = this.deviceLanguage;
 
             string configurationsAsJSON = JsonConvert.SerializeObject(newConfiguration);
             // The whole settings object is rewritten, encrypted and Base64 encoded, replacing the
