@@ -57,7 +57,7 @@ namespace TimeKeeping.AndroidApp
 
         public string proposalStatusId;
 
-        public string deviceLanguage;
+        public string deviceLanguage = "Romanian";
 
         public int minLengthOfUserAuthorizationCode;
 
