@@ -1,15 +1,21 @@
-// Stand-in for the phone: one UI thread, the activity stack, the permission prompt, the camera and the
-// storage folder, as the app's code relies on Android providing them.
+// Stand-in for the phone: one UI thread, the activity stack, the permission prompt, the camera, the
+// storage folder, the screen print and the typed commands, as the app's code relies on Android and a
+// user providing them.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
+using Android.Views;
+using Android.Widget;
 
 namespace Android
 {
@@ -113,6 +119,11 @@ namespace Android
         /// </summary>
         public void Invoke(Action action)
         {
+            if (queue.IsAddingCompleted)
+            {
+                throw new InvalidOperationException("The app has ended.");
+            }
+            Exception error = null;
             using (var done = new ManualResetEventSlim())
             {
                 Post(() =>
@@ -121,12 +132,20 @@ namespace Android
                     {
                         action();
                     }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
                     finally
                     {
                         done.Set();
                     }
                 }, 0);
                 done.Wait();
+            }
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Throw(error);
             }
         }
 
@@ -147,10 +166,11 @@ namespace Android
         }
 
         /// <summary>
-        /// Starts the activity of type launcher as Android starts an app.
+        /// Starts the app's MainLauncher activity as Android starts an app.
         /// </summary>
-        public void Launch(Type launcher)
+        public void Launch(Assembly app)
         {
+            var launcher = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Start(new Intent(null, launcher), null, -1);
         }
 
@@ -219,6 +239,8 @@ namespace Android
                 }
                 var results = prompt.Permissions.Select(p => allow ? Permission.Granted : Permission.Denied).ToArray();
                 prompt.Activity.OnRequestPermissionsResult(prompt.RequestCode, prompt.Permissions, results);
+                // The prompt paused the activity; it resumes once answered.
+                prompt.Activity.OnResume();
             });
         }
 
@@ -276,6 +298,121 @@ namespace Android
                 }
             });
             queue.CompleteAdding();
+        }
+
+        /// <summary>
+        /// Runs one command of the device console; false once the app is ended.
+        /// </summary>
+        public bool Run(string commandLine)
+        {
+            var words = commandLine.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            string Argument(int index) => words.Length > index ? words[index] : throw new ArgumentException("Usage: see the device's commands.");
+            switch (words.FirstOrDefault())
+            {
+                case null:
+                    return true;
+                case "type":
+                    Invoke(() => Find<EditText>(Argument(1)).Type(Argument(2)));
+                    return true;
+                case "clear":
+                    Invoke(() => Find<EditText>(Argument(1)).Text = "");
+                    return true;
+                case "enter":
+                    Invoke(() => Find<View>(Argument(1)).PerformKey(Keycode.Enter));
+                    return true;
+                case "click":
+                    Invoke(() => Find<View>(Argument(1)).PerformClick());
+                    return true;
+                case "focus":
+                    Invoke(() => Find<View>(Argument(1)).RequestFocus());
+                    return true;
+                case "check":
+                    Invoke(() => Find<CheckBox>(Argument(1)).Checked ^= true);
+                    return true;
+                case "select":
+                    Invoke(() => Find<Spinner>(Argument(1)).SetSelection(int.Parse(Argument(2))));
+                    return true;
+                case "link":
+                    Invoke(() => Find<Android.Webkit.WebView>(Argument(1)).TapLink(Argument(2)));
+                    return true;
+                case "photo":
+                    TakePhoto(commandLine.Trim().Substring("photo".Length).Trim());
+                    return true;
+                case "allow":
+                case "deny":
+                    AnswerPermissions(words[0] == "allow");
+                    return true;
+                case "back":
+                    Back();
+                    return true;
+                case "wait":
+                    Thread.Sleep(int.Parse(Argument(1)));
+                    return true;
+                case "quit":
+                    Quit();
+                    return false;
+                default:
+                    throw new ArgumentException("Unknown command: " + words[0]);
+            }
+        }
+
+        /// <summary>
+        /// The view with that id name on the dialog on top, else on the activity on top.
+        /// </summary>
+        public T Find<T>(string idName) where T : View
+        {
+            var top = TopActivity ?? throw new InvalidOperationException("No activity is showing.");
+            var root = top.dialogs.Count > 0 ? top.dialogs.Last().View : top.content;
+            return root?.All().OfType<T>().FirstOrDefault(v => v.idName == idName) ?? throw new ArgumentException($"No {typeof(T).Name} {idName} on the screen.");
+        }
+
+        /// <summary>
+        /// The activity's label and class, each view with an id in layout order with its state, then the
+        /// dialog on top if any.
+        /// </summary>
+        public string Screen()
+        {
+            var screen = new StringBuilder();
+            Invoke(() =>
+            {
+                var top = TopActivity;
+                if (top == null)
+                {
+                    screen.AppendLine("== (no activity)");
+                    return;
+                }
+                var label = top.GetType().GetCustomAttribute<ActivityAttribute>()?.Label ?? "";
+                screen.AppendLine($"== {AppResources.Text(top.GetType().Assembly, label)} ({top.GetType().Name})");
+                Print(screen, top.content);
+                var dialog = top.dialogs.LastOrDefault();
+                if (dialog != null)
+                {
+                    screen.AppendLine($"-- dialog {dialog.Tag} ({dialog.GetType().Name})");
+                    Print(screen, dialog.View);
+                }
+            });
+            return screen.ToString();
+        }
+
+        /// <summary>
+        /// A hidden or gone view is printed as such, without the views under it.
+        /// </summary>
+        private static void Print(StringBuilder screen, View view)
+        {
+            if (view == null)
+            {
+                return;
+            }
+            if (view.idName != null)
+            {
+                screen.Append($"{view.idName} [{view.GetType().Name}]{view.Describe()}");
+                screen.Append(view.Visibility == ViewStates.Invisible ? " hidden" : view.Visibility == ViewStates.Gone ? " gone" : "");
+                screen.AppendLine(view.Enabled ? "" : " disabled");
+            }
+            if (view.Visibility == ViewStates.Visible)
+            {
+                view.children.ForEach(child => Print(screen, child));
+            }
         }
     }
 }
