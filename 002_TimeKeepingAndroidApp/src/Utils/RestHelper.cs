@@ -151,9 +151,10 @@ namespace TimeKeeping.AndroidApp.Utils
 
             byte[] downloadedBytes2;
            
-            using (var memoryStream = new BinaryReader(serverData))
+            using (var memoryStream = new MemoryStream())
             {
-                downloadedBytes2 = memoryStream.ReadBytes((int)serverData.Length);
+                serverData.CopyTo(memoryStream);
+                downloadedBytes2 = memoryStream.ToArray();
             }
 
             return downloadedBytes2;
