@@ -107,29 +107,38 @@ namespace TimeKeeping.Tests
         }
     }
 
+    /// <summary>
+    /// The server replacement with its own files folder; its request lines are kept in Log.
+    /// </summary>
     public sealed class LocalServer : IDisposable
     {
         private static readonly HttpClient Http = new HttpClient();
         private readonly WebApplication app;
+        private readonly StringWriter log = new StringWriter();
 
         public LocalServer()
         {
-            app = TimeKeepingServer.Server.Create(new[] { "--urls", "http://127.0.0.1:0", "--files", Path.Combine(Kiosk.Storage, "server-files") });
+            Files = Path.Combine(Kiosk.Storage, "server-files-" + Guid.NewGuid().ToString("N"));
+            Console.SetOut(log);
+            app = TimeKeepingServer.Server.Create(new[] { "--urls", "http://127.0.0.1:0", "--files", Files });
             app.StartAsync().GetAwaiter().GetResult();
             Api = app.Urls.First() + "/api/";
         }
 
         public string Api { get; }
 
+        public string Files { get; }
+
+        public string Log => log.ToString();
+
         public JsonElement Get(string route)
         {
             return JsonDocument.Parse(Http.GetStringAsync(Api + route).Result).RootElement;
         }
 
-        public JsonElement Post(string route, object body)
+        public int State(string code)
         {
-            var response = Http.PostAsync(Api + route, new StringContent(JsonSerializer.Serialize(body), System.Text.Encoding.UTF8, "application/json")).Result;
-            return JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
+            return Get($"user/{code}/1/information").GetProperty("userStatusId").GetInt32();
         }
 
         public void Dispose()
