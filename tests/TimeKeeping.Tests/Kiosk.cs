@@ -136,6 +136,12 @@ namespace TimeKeeping.Tests
             return JsonDocument.Parse(Http.GetStringAsync(Api + route).Result).RootElement;
         }
 
+        public JsonElement Post(string route, object body)
+        {
+            var response = Http.PostAsync(Api + route, new StringContent(JsonSerializer.Serialize(body), System.Text.Encoding.UTF8, "application/json")).Result;
+            return JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
+        }
+
         public int State(string code)
         {
             return Get($"user/{code}/1/information").GetProperty("userStatusId").GetInt32();
