@@ -142,6 +142,17 @@ namespace TimeKeeping.Tests
             return JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
         }
 
+        /// <summary>
+        /// The size of the one photo the server has saved of a state change.
+        /// </summary>
+        public (int Width, int Height) Snapshot()
+        {
+            using (var snapshot = SKBitmap.Decode(Directory.GetFiles(Path.Combine(Files, "snapshots")).Single()))
+            {
+                return (snapshot.Width, snapshot.Height);
+            }
+        }
+
         public int State(string code)
         {
             return Get($"user/{code}/1/information").GetProperty("userStatusId").GetInt32();

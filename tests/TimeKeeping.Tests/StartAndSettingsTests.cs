@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
+using TimeKeeping.AndroidApp;
+using TimeKeeping.AndroidApp.Utils;
 using Xunit;
 
 namespace TimeKeeping.Tests
@@ -57,6 +61,9 @@ namespace TimeKeeping.Tests
                     "clear editTextMinLenghtUserAuthorizationCode", "type editTextMinLenghtUserAuthorizationCode 6",
                     "select spinnerDefaultLanguage 1");
                 Assert.Contains("editTextMaximumGoodMorningHour [EditText] \"2\"", kiosk.Screen);
+                // Morning and day both ending at hour 0 leave the evening greeting for every hour.
+                kiosk.Do("clear editTextMaximumGoodMorningHour", "type editTextMaximumGoodMorningHour 0",
+                    "clear editTextMaximumGoodDayHour", "type editTextMaximumGoodDayHour 0");
                 var before = File.ReadAllText(Kiosk.SettingsFile);
                 kiosk.Do("click buttonSaveConfigurationChanges");
                 Assert.DoesNotContain("-- dialog", kiosk.Screen);
@@ -73,8 +80,9 @@ namespace TimeKeeping.Tests
             using (var kiosk = new Kiosk(keepSettings: true))
             {
                 Assert.Contains("buttonSend [Button] \"Send\"", kiosk.Screen);
+                Assert.Contains("textViewWelcomeMessage [TextView] \"Good evening!\\nEnter your code\"", kiosk.Screen);
                 kiosk.Do("type editTextCodeUtilizator 69696969", "click buttonSend");
-                Assert.Contains("editTextMaximumGoodMorningHour [EditText] \"2\"", kiosk.Screen);
+                Assert.Contains("editTextMaximumGoodDayHour [EditText] \"0\"", kiosk.Screen);
                 Assert.Contains("spinnerDefaultLanguage [Spinner] items: Romanian | [English] | Russian", kiosk.Screen);
             }
         }
@@ -93,6 +101,20 @@ namespace TimeKeeping.Tests
                 kiosk.Do("type editTextCodeUtilizator 69696969", "click buttonSend");
                 Assert.Contains("editTextServerUrl [EditText] \"https://timekeeping-server.example:10090/api/\"", kiosk.Screen);
                 Assert.Contains("spinnerDefaultLanguage [Spinner] items: [Romanian] | English | Russian", kiosk.Screen);
+            }
+        }
+
+        [Fact]
+        public void EveryLanguageHasATranslationForEveryKey()
+        {
+            var app = typeof(MainActivity).Assembly;
+            using (var romanian = new StreamReader(app.GetManifestResourceStream(app.GetManifestResourceNames().Single(n => n.EndsWith("RomanianTranslation.json")))))
+            {
+                var translationHelper = new TranslationHelper();
+                foreach (var key in JsonDocument.Parse(romanian.ReadToEnd()).RootElement.EnumerateArray().Select(t => t.GetProperty("key").GetString()))
+                {
+                    Assert.All(new[] { "Romanian", "English", "Russian" }, language => Assert.NotEmpty(translationHelper.GetTranslationForKeyForSelectedLanguage(key, language)));
+                }
             }
         }
 

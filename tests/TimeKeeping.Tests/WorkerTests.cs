@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using SkiaSharp;
 using TimeKeeping.AndroidApp.Utils;
 using Xunit;
 
@@ -84,10 +83,7 @@ namespace TimeKeeping.Tests
             Assert.Contains("editTextCodeUtilizator [EditText] \"\"", kiosk.Screen);
             Assert.Equal(1, server.State("10001"));
             Assert.Contains("POST startShift: user 10001, shift 108, state 4 -> 1", server.Log);
-            using (var snapshot = SKBitmap.Decode(Directory.GetFiles(Path.Combine(server.Files, "snapshots")).Single()))
-            {
-                Assert.Equal((1650, 2200), (snapshot.Width, snapshot.Height));
-            }
+            Assert.Equal((1650, 2200), server.Snapshot());
         }
 
         [Fact]
@@ -97,6 +93,7 @@ namespace TimeKeeping.Tests
             kiosk.Do("click button_start_break", "photo " + Kiosk.Photo(640, 480));
             kiosk.WaitFor("== TimeKeeping (MainActivity)");
             Assert.Equal(2, server.State("10002"));
+            Assert.Equal((640, 480), server.Snapshot());
 
             SendCode("10004", "== TimeKeeping (StartBreakEndShiftActivity)");
             kiosk.Do("click button_end_shift", "photo " + Kiosk.Photo(640, 480));
@@ -108,10 +105,11 @@ namespace TimeKeeping.Tests
         public void EndBreakMovesTheWorkerBackFromTheBreak()
         {
             SendCode("10003", "== TimeKeeping (EndBreakActivity)");
-            kiosk.Do("click buttonEndBreak", "photo " + Kiosk.Photo(640, 480));
+            kiosk.Do("click buttonEndBreak", "photo " + Kiosk.Photo(4000, 3000));
             kiosk.WaitFor("== TimeKeeping (MainActivity)");
             Assert.Contains("Toast: Înregistrare reușită!", kiosk.Said);
             Assert.Equal(3, server.State("10003"));
+            Assert.Equal((2560, 1920), server.Snapshot());
         }
 
         [Fact]
