@@ -191,16 +191,23 @@ namespace TimeKeeping.AndroidApp
                         ShiftId = ShiftId
                     });
                 });
-                // The continuation runs whether the PUT succeeded, faulted or was cancelled,
-                // because the task's outcome is never checked. The main screen is told the reason
-                // was provided and the dialog closes in every case.
+                // The continuation runs whether the PUT succeeded or faulted: the main screen is
+                // told the reason was provided only on success, else it shows the error; the
+                // dialog closes in both cases.
                 task.ContinueWith(parentTask =>
                 {
                     // Activity.RunOnUiThread is needed because the continuation runs off the UI
                     // thread, and both the MainActivity call and Dismiss touch views.
                     Activity.RunOnUiThread(() =>
                     {
-                        (Activity as MainActivity).UserProvidedReasonForNotClosingShift();
+                        if (parentTask.IsFaulted)
+                        {
+                            (Activity as MainActivity).HandleException(parentTask.Exception);
+                        }
+                        else
+                        {
+                            (Activity as MainActivity).UserProvidedReasonForNotClosingShift();
+                        }
                         Dismiss();
                     });
                 });

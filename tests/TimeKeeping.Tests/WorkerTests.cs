@@ -61,6 +61,18 @@ namespace TimeKeeping.Tests
         }
 
         [Fact]
+        public void AnExplanationTheServerDoesNotGetShowsTheErrorDialogAndNotTheThanks()
+        {
+            SendCode("10007", "-- dialog provideExplanationFragment (ProvideExplanationFragment)");
+            kiosk.Do("click editTextForExplanation", "type editTextForExplanation The phone battery died", "click shiftEndConfirmationButton");
+            server.Dispose();
+            kiosk.Do("click sendExplanationButton");
+            kiosk.WaitFor("-- dialog friendlyErrorFragment");
+            Assert.Contains("== TimeKeeping (MainActivity)", kiosk.Screen);
+            Assert.DoesNotContain("Toast: Explicația ta a fost primită.", kiosk.Said);
+        }
+
+        [Fact]
         public void NotificationsShowOnceAndAcknowledgingThemGoesOnToTheWorkersScreen()
         {
             SendCode("10006", "-- dialog notificationsFragment (DisplayNotificationsFragment)");
