@@ -164,8 +164,8 @@ namespace TimeKeeping.AndroidApp
         }
 
         /// <summary>
-        /// The hour and code length fields are parsed with Convert.ToInt32, so an empty or
-        /// non-numeric entry throws a FormatException and nothing is saved.
+        /// The hour and code length fields are parsed with Convert.ToInt32; an empty, non-numeric
+        /// or too large entry shows the error dialog over this one and nothing is saved.
         /// </summary>
         private void SaveConfigurationChangesButton_Click(object sender, EventArgs e)
         {
@@ -178,10 +178,19 @@ namespace TimeKeeping.AndroidApp
             var serverProposalBaseURL = editTextServerProposalUrl.Text;
             var proposalStatusId = editTextStatusId.Text;
             var zoneId = editTextZoneId.Text;
-            int maximumGoodDayHour = Convert.ToInt32(editTextMaximumGoodDayHour.Text);
-            int maximumGoodMorningHour = Convert.ToInt32(editTextMaximumGoodMorningHour.Text);
-            int maximumGoodEveningHour = Convert.ToInt32(editTextMaximumGoodEveningHour.Text);
-            int minLengthOfUserAuthorizationCode = Convert.ToInt32(editTextMinLengthUserAuthorizationCode.Text);
+            int maximumGoodDayHour, maximumGoodMorningHour, maximumGoodEveningHour, minLengthOfUserAuthorizationCode;
+            try
+            {
+                maximumGoodDayHour = Convert.ToInt32(editTextMaximumGoodDayHour.Text);
+                maximumGoodMorningHour = Convert.ToInt32(editTextMaximumGoodMorningHour.Text);
+                maximumGoodEveningHour = Convert.ToInt32(editTextMaximumGoodEveningHour.Text);
+                minLengthOfUserAuthorizationCode = Convert.ToInt32(editTextMinLengthUserAuthorizationCode.Text);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            {
+                ((MainActivity)this.Activity).HandleException(ex);
+                return;
+            }
             var enableProposals = checkBoxEnableProposals.Checked;
 
             ConfigurationsObject newConfiguration = new ConfigurationsObject

@@ -61,11 +61,18 @@ namespace TimeKeeping.Tests
                     "clear editTextMinLenghtUserAuthorizationCode", "type editTextMinLenghtUserAuthorizationCode 6",
                     "select spinnerDefaultLanguage 1");
                 Assert.Contains("editTextMaximumGoodMorningHour [EditText] \"2\"", kiosk.Screen);
+                kiosk.Do("type editTextMaximumGoodMorningHour x");
+                Assert.Contains("editTextMaximumGoodMorningHour [EditText] \"2\"", kiosk.Screen);
+                // A typed digit replacing the selected "12" is checked as "5", not "125".
+                Assert.Null(new HoursInputFilter(0, 23).FilterFormatted(new Java.Lang.String("5"), 0, 1, new Android.Text.SpannedString("12"), 0, 2));
                 // Morning and day both ending at hour 0 leave the evening greeting for every hour.
                 kiosk.Do("clear editTextMaximumGoodMorningHour", "type editTextMaximumGoodMorningHour 0",
                     "clear editTextMaximumGoodDayHour", "type editTextMaximumGoodDayHour 0");
                 var before = File.ReadAllText(Kiosk.SettingsFile);
-                kiosk.Do("click buttonSaveConfigurationChanges");
+                kiosk.Do("clear editTextMaximumGoodEveningHour", "click buttonSaveConfigurationChanges");
+                Assert.Contains("-- dialog friendlyErrorFragment", kiosk.Screen);
+                Assert.Equal(before, File.ReadAllText(Kiosk.SettingsFile));
+                kiosk.Do("click buttonCloseErrorFragment", "type editTextMaximumGoodEveningHour 23", "click buttonSaveConfigurationChanges");
                 Assert.DoesNotContain("-- dialog", kiosk.Screen);
                 var after = File.ReadAllText(Kiosk.SettingsFile);
                 Assert.NotEqual(before, after);

@@ -20,8 +20,8 @@ namespace TimeKeeping.AndroidApp.Utils
         {
             try
             {
-                int input = int.Parse(dest.ToString().Insert(dstart, source.ToString()));
-                if (IsInRange(_min, _max, input))
+                int input;
+                if (int.TryParse(dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString()), out input) && IsInRange(_min, _max, input))
                     return null;
             }
             catch (Exception e)
