@@ -102,13 +102,18 @@ namespace TimeKeeping.AndroidApp
 
         }
 
-        private void MyProposalButton_Click(object sender, EventArgs e)
+        private async void MyProposalButton_Click(object sender, EventArgs e)
         {
             Toast toast = Toast.MakeText(this, translationHelper.GetTranslationForKeyForSelectedLanguage("WaitProcessing", deviceLanguage), ToastLength.Long); ;
             toast.SetGravity(GravityFlags.Center, 0, 0);
             toast.Show();
 
-            Task.Delay(30000).Wait();
+            await Task.Delay(30000);
+            // The worker may have left this screen while waiting; the next one must not get it.
+            if (IsFinishing)
+            {
+                return;
+            }
 
             Intent intent = new Intent(this, typeof(MyProposalsActivity));
             intent.PutExtra("endpointProposal", baseEndpointProposalAddress);

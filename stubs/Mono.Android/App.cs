@@ -44,6 +44,8 @@ namespace Android.App
 
         public View CurrentFocus => focused;
 
+        public bool IsFinishing { get; private set; }
+
         protected internal virtual void OnCreate(Bundle savedInstanceState)
         {
         }
@@ -106,6 +108,7 @@ namespace Android.App
 
         public void Finish()
         {
+            IsFinishing = true;
             device.Finish(this);
         }
     }

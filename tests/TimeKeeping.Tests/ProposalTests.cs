@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace TimeKeeping.Tests
@@ -84,6 +86,20 @@ namespace TimeKeeping.Tests
             kiosk.Do("back", "back");
             OpenScreen("10004", "StartBreakEndShiftActivity");
             kiosk.Do("click my_proposals_button");
+            kiosk.WaitFor("textViewProposalDetails [TextView] \"Nu ai încă nicio propunere.\"");
+        }
+
+        [Fact]
+        public void MyProposalsFromTheStartShiftScreenOpensAfterItsWaitWithoutFreezingTheScreen()
+        {
+            kiosk.PointAt(server);
+            OpenScreen("10001", "StartShiftActivity");
+            var clicked = Stopwatch.StartNew();
+            kiosk.Do("click my_proposals_button");
+            Assert.InRange(clicked.Elapsed.TotalSeconds, 0, 10);
+            Assert.Contains("Toast: Te rugăm să aștepți, se procesează...", kiosk.Said);
+            Assert.Contains("== TimeKeeping (StartShiftActivity)", kiosk.Screen);
+            Thread.Sleep(TimeSpan.FromSeconds(30) - clicked.Elapsed);
             kiosk.WaitFor("textViewProposalDetails [TextView] \"Nu ai încă nicio propunere.\"");
         }
 
