@@ -59,6 +59,13 @@ namespace TimeKeeping.AndroidApp
                 Base64SharedKey = Intent.GetStringExtra("base64SharedKey")
             };
 
+            // Recreated while the camera was open: the photo's file and the saved link stay.
+            if (savedInstanceState?.GetString("photoPath") != null)
+            {
+                _file = new Java.IO.File(savedInstanceState.GetString("photoPath"));
+            }
+            webLink = savedInstanceState?.GetString("webLink");
+
             SetContentView(Resource.Layout.add_proposal_activity);
 
             FindViewById<TextView>(Resource.Id.textViewCurrentSituation).Text = translationHelper.GetTranslationForKeyForSelectedLanguage("CurrentSituation", deviceLanguage);
@@ -94,6 +101,13 @@ namespace TimeKeeping.AndroidApp
             ft.AddToBackStack(null);
             WebViewClientFragment frag = WebViewClientFragment.NewInstace(null);
             frag.Show(ft, "webViewClientFragment");
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("photoPath", _file?.Path);
+            outState.PutString("webLink", webLink);
         }
 
         private void TakePhotoButton_Click(object sender, EventArgs e)

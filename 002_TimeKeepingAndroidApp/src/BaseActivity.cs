@@ -91,6 +91,18 @@ namespace TimeKeeping.AndroidApp
 
             // Runs on every OnCreate, so the pictures folder exists before any photo is taken.
             CreateDirectoryForPictures();
+
+            // Recreated while the camera was open: the photo is still to be read from that file.
+            if (savedInstanceState?.GetString("photoPath") != null)
+            {
+                _file = new Java.IO.File(savedInstanceState.GetString("photoPath"));
+            }
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("photoPath", _file?.Path);
         }
 
         /// <summary>

@@ -28,6 +28,9 @@ namespace TimeKeeping.AndroidApp
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.start_break_end_shift_activity);
 
+            // Recreated while the camera was open: the button the worker pressed still decides.
+            userStartedBreak = savedInstanceState?.GetBoolean("userStartedBreak") ?? false;
+
             loadingSpinner = FindViewById<ProgressBar>(Resource.Id.loadingSpinner);
             loadingSpinner.Visibility = ViewStates.Invisible;
 
@@ -80,6 +83,12 @@ namespace TimeKeeping.AndroidApp
             endShiftButton.Enabled = false;
 
             PerformPostOperationToServer(CreateEndpointUrl());
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutBoolean("userStartedBreak", userStartedBreak);
         }
 
         private string CreateEndpointUrl()

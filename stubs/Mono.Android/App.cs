@@ -54,6 +54,10 @@ namespace Android.App
         {
         }
 
+        protected virtual void OnSaveInstanceState(Bundle outState)
+        {
+        }
+
         protected internal virtual void OnDestroy()
         {
         }

@@ -17,8 +17,32 @@ namespace Android.OS
     {
     }
 
+    /// <summary>
+    /// The state an activity saves for its recreation; the device stand-in never recreates one.
+    /// </summary>
     public class Bundle : Java.Lang.Object
     {
+        private readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public void PutBoolean(string key, bool value)
+        {
+            values[key] = value;
+        }
+
+        public bool GetBoolean(string key)
+        {
+            return values.TryGetValue(key, out var value) && (bool)value;
+        }
+
+        public void PutString(string key, string value)
+        {
+            values[key] = value;
+        }
+
+        public string GetString(string key)
+        {
+            return values.TryGetValue(key, out var value) ? (string)value : null;
+        }
     }
 
     public enum BuildVersionCodes
