@@ -122,6 +122,7 @@ namespace TimeKeeping.Tests
                 {
                     Assert.All(new[] { "Romanian", "English", "Russian" }, language => Assert.NotEmpty(translationHelper.GetTranslationForKeyForSelectedLanguage(key, language)));
                 }
+                Assert.Equal("", translationHelper.GetTranslationForKeyForSelectedLanguage("NoSuchKey", "English"));
             }
         }
 

@@ -82,8 +82,10 @@ namespace TimeKeeping.AndroidApp.Utils
             {
                 WriteJsonPayload(payload, request);
 
-                WebResponse response = await request.GetResponseAsync();
-                await CheckHttpWebResponse((HttpWebResponse)response, HttpMethod.Put.Method);
+                using (WebResponse response = await request.GetResponseAsync())
+                {
+                    await CheckHttpWebResponse((HttpWebResponse)response, HttpMethod.Put.Method);
+                }
             }
         }
 
@@ -139,7 +141,7 @@ namespace TimeKeeping.AndroidApp.Utils
             request.Headers.Add("DeviceGuid", DeviceGuid);
 
             var mdl = new FilePathRequestModel { FilePath = filePath, WithAttachment=true };
-            byte[] filedata = System.Text.Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(mdl));
+            byte[] filedata = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(mdl));
 
             request.ContentLength = filedata.Length;
             Stream stream = request.GetRequestStream();

@@ -27,6 +27,7 @@ namespace TimeKeeping.AndroidApp.Utils
             var resourceName = resourceNames.Single(r => r.EndsWith("RomanianTranslation.json", StringComparison.OrdinalIgnoreCase));
             var streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
             var end = streamReader.ReadToEnd();
+            streamReader.Dispose();
             romanian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
             languagesAndTranslations.Add(romanian);
 
@@ -35,6 +36,7 @@ namespace TimeKeeping.AndroidApp.Utils
             resourceName = resourceNames.Single(r => r.EndsWith("EnglishTranslation.json", StringComparison.OrdinalIgnoreCase));
             streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
             end = streamReader.ReadToEnd();
+            streamReader.Dispose();
             english.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
             languagesAndTranslations.Add(english);
 
@@ -43,6 +45,7 @@ namespace TimeKeeping.AndroidApp.Utils
             resourceName = resourceNames.Single(r => r.EndsWith("RussianTranslation.json", StringComparison.OrdinalIgnoreCase));
             streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
             end = streamReader.ReadToEnd();
+            streamReader.Dispose();
             russian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
             languagesAndTranslations.Add(russian);
         }
@@ -54,10 +57,9 @@ namespace TimeKeeping.AndroidApp.Utils
             LanguageAndTranslations languageAndTranslations = languagesAndTranslations.Where(l => l.language == selectedLanguage).FirstOrDefault();
             if (languageAndTranslations != null)
             {
-                // FirstOrDefault gives null for an unknown key, and reading translation on that
-                // null throws NullReferenceException instead of returning a value.
+                // FirstOrDefault gives null for an unknown key, which gets the empty string too.
                 TranslationModel translationModel = languageAndTranslations.translationModel.Where(k => k.key == translationKey).FirstOrDefault();
-                return translationModel.translation;
+                return translationModel != null ? translationModel.translation : "";
             }
             return "";
         }
