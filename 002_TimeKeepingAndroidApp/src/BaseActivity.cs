@@ -147,8 +147,14 @@ namespace TimeKeeping.AndroidApp
             int maxHeight = 2560;
             int maxWidth = 2560;
 
+            Bitmap originalPhotoBm = photoBm;
             photoBm = getScaledBitmap(photoBm, bmOriginalWidth, bmOriginalHeight,
                            originalWidthToHeightRatio, originalHeightToWidthRatio, maxHeight, maxWidth);
+            // The full-size photo is released once a smaller copy stands in its place.
+            if (photoBm != originalPhotoBm)
+            {
+                originalPhotoBm.Recycle();
+            }
 
             using (MemoryStream memoryStream = new MemoryStream())
             {

@@ -24,6 +24,11 @@ namespace Android.Graphics
             return new Bitmap(src.skBitmap.Resize(new SKImageInfo(dstWidth, dstHeight), sampling));
         }
 
+        public void Recycle()
+        {
+            skBitmap.Dispose();
+        }
+
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             using (var data = skBitmap.Encode(format.skFormat, quality))

@@ -27,7 +27,7 @@ namespace TimeKeeping.AndroidApp.Utils
             intentStartBreakEndShiftActivity.PutExtra("deviceLanguage", mainActivity.deviceLanguage);
 
             mainActivity.StartActivityForResult(intentStartBreakEndShiftActivity, mainActivity.changeUserStatusActivityRequestCode);
-            mainActivity.OverridePendingTransition(Android.Resource.Animation.SlideInLeft, Android.Resource.Animation.SlideInLeft);
+            mainActivity.OverridePendingTransition(Android.Resource.Animation.SlideInLeft, Android.Resource.Animation.SlideOutRight);
         }
 
         public bool StatusIsRecognized(int userStatusId)

@@ -41,7 +41,7 @@ namespace TimeKeeping.AndroidApp.Utils
             // Started for a result so MainActivity is called back with
             // changeUserStatusActivityRequestCode when the status change finishes.
             mainActivity.StartActivityForResult(startShiftEndShiftActivity, mainActivity.changeUserStatusActivityRequestCode);
-            mainActivity.OverridePendingTransition(Android.Resource.Animation.SlideInLeft, Android.Resource.Animation.SlideInLeft);
+            mainActivity.OverridePendingTransition(Android.Resource.Animation.SlideInLeft, Android.Resource.Animation.SlideOutRight);
         }
 
         public bool StatusIsRecognized(int userStatusId)
