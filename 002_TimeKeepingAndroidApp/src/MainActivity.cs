@@ -671,6 +671,11 @@ namespace TimeKeeping.AndroidApp
 
                     checkNotificationsTask.ContinueWith((parentTask) =>
                     {
+                        if (parentTask.IsFaulted)
+                        {
+                            this.RunOnUiThread(() => { HandleException(parentTask.Exception); });
+                            return;
+                        }
                         var notifications = parentTask.Result;
                         StringBuilder sb = new StringBuilder();
 

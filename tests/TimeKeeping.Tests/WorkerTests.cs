@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using TimeKeeping.AndroidApp.Utils;
+using TimeKeeping.ModelsAndDTOs.DTOs;
 using Xunit;
 
 namespace TimeKeeping.Tests
@@ -83,6 +86,20 @@ namespace TimeKeeping.Tests
             kiosk.Do("back");
             SendCode("10006", "== TimeKeeping (StartShiftActivity)");
             Assert.Single(kiosk.Said.Split('\n'), line => line.StartsWith("Toast: Notificările"));
+        }
+
+        [Fact]
+        public void NotificationsTheServerFailsToGiveShowTheErrorDialog()
+        {
+            var failing = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            failing.MapGet("/api/user/{code}/{companyId}/information", () => Results.Json(new UserWithNextPossibleStatesDTO { UserAuthorizationCode = 10006, IsActive = true, HasNotifications = true, UserStatusId = 4 }));
+            failing.MapGet("/api/notifications/{code}/{companyId}", () => Results.StatusCode(500));
+            failing.StartAsync().Wait();
+            kiosk.Do("type editTextCodeUtilizator 69696969", "click buttonSend", "clear editTextServerUrl",
+                "type editTextServerUrl " + failing.Urls.First() + "/api/", "click buttonSaveConfigurationChanges");
+            SendCode("10006", "-- dialog friendlyErrorFragment");
+            Assert.Contains("errorMessage [TextView] \"A apărut o eroare.", kiosk.Screen);
+            failing.DisposeAsync().AsTask().Wait();
         }
 
         [Fact]
