@@ -22,25 +22,24 @@ namespace TimeKeeping.AndroidApp.Utils
         /// </summary>
         public void PerformTransitionToAppropriateActivity(MainActivity mainActivity, UserWithNextPossibleStatesDTO userInformation)
         {
-            Intent startShiftEndShiftActivity = new Intent(mainActivity, typeof(StartBreakEndShiftActivity));
+            Intent intentStartBreakEndShiftActivity = new Intent(mainActivity, typeof(StartBreakEndShiftActivity));
             // The DTO travels as JSON text because an Intent extra cannot hold the object itself;
             // the receiver has to deserialize it.
-            startShiftEndShiftActivity.PutExtra("userInformationJson", JsonConvert.SerializeObject(userInformation));
-            startShiftEndShiftActivity.PutExtra("baseEndpointAddress", mainActivity.baseEndpointAddress);
-            startShiftEndShiftActivity.PutExtra("baseEndpointProposalAddress", mainActivity.baseEndpointProposalAddress);
-            startShiftEndShiftActivity.PutExtra("proposalStatusId", mainActivity.proposalStatusId);
-            startShiftEndShiftActivity.PutExtra("zoneId", mainActivity.zoneId);
-            startShiftEndShiftActivity.PutExtra("enableProposals", mainActivity.enableProposals);
-            startShiftEndShiftActivity.PutExtra("companyId", mainActivity.companyId);
-            startShiftEndShiftActivity.PutExtra("base64SharedKey", mainActivity.base64SharedKey);
-            startShiftEndShiftActivity.PutExtra("base64SharedIV", mainActivity.base64SharedIV);
-            startShiftEndShiftActivity.PutExtra("deviceGuid", mainActivity.deviceGuid);
-            startShiftEndShiftActivity.PutExtra("deviceGuid", mainActivity.deviceGuid);
-            startShiftEndShiftActivity.PutExtra("deviceLanguage", mainActivity.deviceLanguage);
+            intentStartBreakEndShiftActivity.PutExtra("userInformationJson", JsonConvert.SerializeObject(userInformation));
+            intentStartBreakEndShiftActivity.PutExtra("baseEndpointAddress", mainActivity.baseEndpointAddress);
+            intentStartBreakEndShiftActivity.PutExtra("baseEndpointProposalAddress", mainActivity.baseEndpointProposalAddress);
+            intentStartBreakEndShiftActivity.PutExtra("proposalStatusId", mainActivity.proposalStatusId);
+            intentStartBreakEndShiftActivity.PutExtra("zoneId", mainActivity.zoneId);
+            intentStartBreakEndShiftActivity.PutExtra("enableProposals", mainActivity.enableProposals);
+            intentStartBreakEndShiftActivity.PutExtra("companyId", mainActivity.companyId);
+            intentStartBreakEndShiftActivity.PutExtra("base64SharedKey", mainActivity.base64SharedKey);
+            intentStartBreakEndShiftActivity.PutExtra("base64SharedIV", mainActivity.base64SharedIV);
+            intentStartBreakEndShiftActivity.PutExtra("deviceGuid", mainActivity.deviceGuid);
+            intentStartBreakEndShiftActivity.PutExtra("deviceLanguage", mainActivity.deviceLanguage);
 
             // Started for a result so MainActivity is called back with
             // changeUserStatusActivityRequestCode when the status change finishes.
-            mainActivity.StartActivityForResult(startShiftEndShiftActivity, mainActivity.changeUserStatusActivityRequestCode);
+            mainActivity.StartActivityForResult(intentStartBreakEndShiftActivity, mainActivity.changeUserStatusActivityRequestCode);
             mainActivity.OverridePendingTransition(Android.Resource.Animation.SlideInLeft, Android.Resource.Animation.SlideOutRight);
         }
 

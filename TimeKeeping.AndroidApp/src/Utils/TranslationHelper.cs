@@ -26,27 +26,27 @@ namespace TimeKeeping.AndroidApp.Utils
             // or duplicated file stops construction.
             var resourceName = resourceNames.Single(r => r.EndsWith("RomanianTranslation.json", StringComparison.OrdinalIgnoreCase));
             var streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
-            var end = streamReader.ReadToEnd();
+            var translationsJson = streamReader.ReadToEnd();
             streamReader.Dispose();
-            romanian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
+            romanian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(translationsJson);
             languagesAndTranslations.Add(romanian);
 
             LanguageAndTranslations english = new LanguageAndTranslations();
             english.language = "English";
             resourceName = resourceNames.Single(r => r.EndsWith("EnglishTranslation.json", StringComparison.OrdinalIgnoreCase));
             streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
-            end = streamReader.ReadToEnd();
+            translationsJson = streamReader.ReadToEnd();
             streamReader.Dispose();
-            english.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
+            english.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(translationsJson);
             languagesAndTranslations.Add(english);
 
             LanguageAndTranslations russian = new LanguageAndTranslations();
             russian.language = "Russian";
             resourceName = resourceNames.Single(r => r.EndsWith("RussianTranslation.json", StringComparison.OrdinalIgnoreCase));
             streamReader = new StreamReader(assembly.GetManifestResourceStream(resourceName));
-            end = streamReader.ReadToEnd();
+            translationsJson = streamReader.ReadToEnd();
             streamReader.Dispose();
-            russian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(end);
+            russian.translationModel = JsonConvert.DeserializeObject<List<TranslationModel>>(translationsJson);
             languagesAndTranslations.Add(russian);
         }
 
