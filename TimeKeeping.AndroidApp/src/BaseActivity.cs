@@ -270,8 +270,7 @@ namespace TimeKeeping.AndroidApp
             // becomes 2200 high and 1650 wide, keeping the aspect ratio.
             int newHeight = (int)Math.Min(maxHeight, bmOriginalHeight * .55);
             int newWidth = (int)(newHeight * originalWidthToHeightRatio);
-            bm = Android.Graphics.Bitmap.CreateScaledBitmap(bm, newWidth, newHeight, true);
-            return bm;
+            return Android.Graphics.Bitmap.CreateScaledBitmap(bm, newWidth, newHeight, true);
         }
 
         /// <summary>
@@ -289,8 +288,7 @@ namespace TimeKeeping.AndroidApp
             // becomes 2560 wide (not 3000) and 1920 high.
             int newWidth = (int)Math.Min(maxWidth, bmOriginalWidth * .75);
             int newHeight = (int)(newWidth * originalHeightToWidthRatio);
-            bm = Android.Graphics.Bitmap.CreateScaledBitmap(bm, newWidth, newHeight, true);
-            return bm;
+            return Android.Graphics.Bitmap.CreateScaledBitmap(bm, newWidth, newHeight, true);
         }
 
         private void CreateDirectoryForPictures()

@@ -44,7 +44,7 @@ namespace TimeKeeping.AndroidApp
 
             textViewWelcomeBack.Text = translationHelper.GetTranslationForKeyForSelectedLanguage("Hello", deviceLanguage)
                                        + userInformation.Firstname
-                                       + translationHelper.GetTranslationForKeyForSelectedLanguage("WelcomeBack", deviceLanguage); ;
+                                       + translationHelper.GetTranslationForKeyForSelectedLanguage("WelcomeBack", deviceLanguage);
 
             TextView textViewinstructions = FindViewById<TextView>(Resource.Id.textViewInstructions);
             textViewinstructions.Text = translationHelper.GetTranslationForKeyForSelectedLanguage("EndBreakInstructions", deviceLanguage);

@@ -106,8 +106,7 @@ namespace TimeKeeping.AndroidApp
 
             editTextForUserAuthorizationCode.PostDelayed(() =>
             {
-                var service = GetSystemService(Context.InputMethodService);
-                InputMethodManager imm = (InputMethodManager)service;
+                InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
                 imm.ShowSoftInput(editTextForUserAuthorizationCode, ShowFlags.Implicit);
 
                 loadingSpinner.Visibility = Android.Views.ViewStates.Invisible;
@@ -267,7 +266,7 @@ namespace TimeKeeping.AndroidApp
             loadingSpinner = FindViewById<ProgressBar>(Resource.Id.progressBarLoadingSpinner);
             loadingSpinner.Visibility = Android.Views.ViewStates.Invisible;
 
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 if (checkPermission())
                 {
@@ -289,13 +288,13 @@ namespace TimeKeeping.AndroidApp
         private void ScrollViewMainActivity_Click(object sender, EventArgs e)
         {
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(this.editTextForUserAuthorizationCode.WindowToken, 0);
+            imm.HideSoftInputFromWindow(this.editTextForUserAuthorizationCode.WindowToken, HideSoftInputFlags.None);
         }
 
         private Boolean checkPermission()
         {
             if (ContextCompat.CheckSelfPermission(this,
-                                                    Android.Manifest.Permission.WriteExternalStorage) == (int)Android.Content.PM.Permission.Granted)
+                                                    Android.Manifest.Permission.WriteExternalStorage) == Android.Content.PM.Permission.Granted)
             {
                 return true;
             }
@@ -392,8 +391,7 @@ namespace TimeKeeping.AndroidApp
 
         private int ConvertPixelsToDp(float pixelValue)
         {
-            int dp = (int)(pixelValue / Resources.DisplayMetrics.Density);
-            return dp;
+            return (int)(pixelValue / Resources.DisplayMetrics.Density);
         }
 
         private void ReadFromConfigurationFile()
@@ -566,7 +564,7 @@ namespace TimeKeeping.AndroidApp
             if (view != null)
             {
                 InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(view.WindowToken, 0);
+                imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             }
         }
 

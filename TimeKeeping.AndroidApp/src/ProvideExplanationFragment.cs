@@ -57,11 +57,10 @@ namespace TimeKeeping.AndroidApp
         /// </summary>
         public static ProvideExplanationFragment NewInstace(Bundle bundle)
         {
-            var instanceOfFragment = new ProvideExplanationFragment
+            return new ProvideExplanationFragment
             {
                 Arguments = bundle
             };
-            return instanceOfFragment;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -244,7 +243,7 @@ namespace TimeKeeping.AndroidApp
             }
 
             var inputMethodManager = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(editTextForExplanation.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(editTextForExplanation.WindowToken, HideSoftInputFlags.None);
 
             relativeLayoutForConfirmationButton.Visibility = ViewStates.Gone;
         }
@@ -255,7 +254,7 @@ namespace TimeKeeping.AndroidApp
             if (view != null)
             {
                 var imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(view.WindowToken, 0);
+                imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             }
 
         }

@@ -104,7 +104,7 @@ namespace TimeKeeping.AndroidApp
 
         private async void MyProposalButton_Click(object sender, EventArgs e)
         {
-            Toast toast = Toast.MakeText(this, translationHelper.GetTranslationForKeyForSelectedLanguage("WaitProcessing", deviceLanguage), ToastLength.Long); ;
+            Toast toast = Toast.MakeText(this, translationHelper.GetTranslationForKeyForSelectedLanguage("WaitProcessing", deviceLanguage), ToastLength.Long);
             toast.SetGravity(GravityFlags.Center, 0, 0);
             toast.Show();
 

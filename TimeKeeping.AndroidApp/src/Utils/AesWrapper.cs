@@ -15,9 +15,8 @@ namespace TimeKeeping.AndroidApp.Utils
 
         public AesWrapper(string base64Key, string base64Iv, int keySize)
         {
-            var aes = new AesManaged();
-            aes.KeySize = keySize;
-            _aesManaged = aes;
+            _aesManaged = new AesManaged();
+            _aesManaged.KeySize = keySize;
 
             if (KeyOrIvIsEmpty(base64Key, base64Iv))
             {

@@ -26,8 +26,7 @@ namespace TimeKeeping.AndroidApp.Utils
 
                 if (response.IsSuccessStatusCode)
                 {
-                    var jsonDeserializationResult = JsonConvert.DeserializeObject<T>(responseString);
-                    return jsonDeserializationResult;
+                    return JsonConvert.DeserializeObject<T>(responseString);
                 }
                 else
                 {
@@ -55,7 +54,6 @@ namespace TimeKeeping.AndroidApp.Utils
             {
                 WriteJsonPayload(payload, request);
                 WebResponse response = request.GetResponse();
-                response.GetResponseStream();
                 using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                 {
                     //Need to return this response 
@@ -151,15 +149,11 @@ namespace TimeKeeping.AndroidApp.Utils
             //now to download the data
             Stream serverData = request.GetResponse().GetResponseStream();
 
-            byte[] downloadedBytes2;
-           
             using (var memoryStream = new MemoryStream())
             {
                 serverData.CopyTo(memoryStream);
-                downloadedBytes2 = memoryStream.ToArray();
+                return memoryStream.ToArray();
             }
-
-            return downloadedBytes2;
         }
 
         private async Task CheckHttpResponseMessage(HttpResponseMessage response, string operationType)
